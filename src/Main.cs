@@ -211,6 +211,7 @@ namespace elveto
             DataTable dt = JsonToDataTable(restr, "responseBody,list");
             DataBind(listView3, dt, "channelName", "playCode,channelCode", "channelName");
             url = dt.Rows[0]["playCode"].ToString();
+            channelId_ = dt.Rows[0]["channelCode"].ToString();
             DataTable dt_ = JsonToDataTable(restr, "responseBody,channels");
 
             dataGridView1.DataSource = dt_;
@@ -232,7 +233,7 @@ namespace elveto
         //获取分类数据
         private DataTable Getarc()
         {
-            string str = HttpGet($"https://yxzb1.hunancatv.com/hunanyx-api/api/v1/live/livecate.json", "");
+            string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/livecate.json", "");
 
             DataTable dt = JsonToDataTable(str, "");
 
@@ -241,14 +242,14 @@ namespace elveto
         //获取节目单
         private string GetHomeInfo(DataTable dtarc, string arc, string date)
         {//抓取节目单
-            string str = HttpGet($"https://yxzb1.hunancatv.com/hunanyx-api/api/v1/live/channel-epg.json?date={date}&channelId=&type={arc}&pageNo=1&pageSize=100&scope=0", "");
+            string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/channel-epg.json?date={date}&channelId=&type={arc}&pageNo=1&pageSize=100&scope=0", "");
             return str;
         }
 
         //获取节目信息
         private DataTable GetInfo(string channelId)
         {//抓取节目单
-            string str = HttpGet($"https://yxzb1.hunancatv.com/hunanyx-api/api/v1/live/channel-epg.json?date={day_}&channelId={channelId}&type={arc_}&pageNo=1&pageSize=100&scope=1", "");
+            string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/channel-epg.json?date={day_}&channelId={channelId}&type={arc_}&pageNo=1&pageSize=100&scope=1", "");
             DataTable dt = JsonToDataTable(str, "responseBody,list");
             return dt;
         }
@@ -406,7 +407,7 @@ namespace elveto
         private string getendflag()
         {//封装结束标志
 
-            string str = HttpGet(@"https://yxzb1.hunancatv.com/b2b-hnyx/live/getPlayUrl_security.json?channelId=25&timestamp=1592056060340&sign=YOUR_SIGN&openId=YOUR_OPEN_ID", "");
+            string str = HttpGet(Properties.Settings.Default.Server + @"/b2b-hnyx/live/getPlayUrl_security.json?channelId=25&timestamp=1592056060340&sign=YOUR_SIGN&openId=YOUR_OPEN_ID", "");
             JObject jo = (JObject)JsonConvert.DeserializeObject(str);
             if (jo["response"]["responseHeader"]["code"].ToString() != "200") return null;
             str = jo["response"]["responseBody"].ToString();

@@ -12,5 +12,16 @@ namespace elveto.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://yxzb1.hunancatv.com")]
+        public string Server
+        {
+            get
+            {
+                return ((string)(this["Server"]));
+            }
+        }
     }
 }
