@@ -18,6 +18,7 @@ namespace elveto.Tests
     {
         public readonly string Stubs;
         readonly Process server;
+        readonly string work = Path.Combine(Path.GetTempPath(), "elveto-tests-" + Guid.NewGuid());
 
         public StandIn()
         {
@@ -29,7 +30,6 @@ namespace elveto.Tests
             Properties.Settings.Default["Server"] = "http://127.0.0.1:" + server.StandardOutput.ReadLine();
             AppDomain.CurrentDomain.AssemblyResolve += (ResolveEventHandler)Delegate.CreateDelegate(
                 typeof(ResolveEventHandler), typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static));
-            var work = Path.Combine(Path.GetTempPath(), "elveto-tests-" + Guid.NewGuid());
             Directory.CreateDirectory(work);
             File.WriteAllText(Path.Combine(work, "config.ini"), Path.Combine(Stubs, "player") + Environment.NewLine);
             Directory.SetCurrentDirectory(work);
@@ -38,6 +38,7 @@ namespace elveto.Tests
         public void Dispose()
         {
             server.Kill();
+            Directory.Delete(work, true);
         }
     }
 
