@@ -16,6 +16,7 @@ namespace elveto.Tests
     // resolver as Program.Main does, and runs in a folder whose config.ini names the stand-in player.
     public class StandIn : IDisposable
     {
+        public static readonly MethodInfo Resolver = typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static);
         public readonly string Stubs;
         readonly Process server;
         readonly string work = Path.Combine(Path.GetTempPath(), "elveto-tests-" + Guid.NewGuid());
@@ -29,7 +30,7 @@ namespace elveto.Tests
             { WorkingDirectory = Stubs, UseShellExecute = false, RedirectStandardOutput = true });
             Properties.Settings.Default["Server"] = "http://127.0.0.1:" + server.StandardOutput.ReadLine();
             AppDomain.CurrentDomain.AssemblyResolve += (ResolveEventHandler)Delegate.CreateDelegate(
-                typeof(ResolveEventHandler), typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static));
+                typeof(ResolveEventHandler), Resolver);
             Directory.CreateDirectory(work);
             File.WriteAllText(Path.Combine(work, "config.ini"), Path.Combine(Stubs, "player") + Environment.NewLine);
             Directory.SetCurrentDirectory(work);
@@ -93,8 +94,7 @@ namespace elveto.Tests
             Assert.NotNull(main.Icon);
             string exe = typeof(Main).Assembly.Location;
             Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(exe), "Newtonsoft.Json.dll")));
-            var resolved = (Assembly)typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { null, new ResolveEventArgs("Newtonsoft.Json, Version=13.0.0.0, Culture=neutral, PublicKeyToken=30ad9d3a89e4e3a5") });
+            var resolved = (Assembly)StandIn.Resolver.Invoke(null, new object[] { null, new ResolveEventArgs("Newtonsoft.Json, Version=13.0.0.0, Culture=neutral, PublicKeyToken=30ad9d3a89e4e3a5") });
             Assert.Equal("Newtonsoft.Json", resolved.GetName().Name);
         }
 
