@@ -172,7 +172,7 @@ namespace elveto
 
             DataBind(listView1, dtarc, "channel_ch", "channel_en", "channel_ch");
 
-            if (dtarc.Rows.Count > 0)
+            if (dtarc != null && dtarc.Rows.Count > 0)
             {
                 BindingHome(dtarc.Rows[0]["channel_en"].ToString(), System.DateTime.Today.ToString("yyyyMMdd"));
             }
@@ -210,8 +210,11 @@ namespace elveto
 
             DataTable dt = JsonToDataTable(restr, "responseBody,list");
             DataBind(listView3, dt, "channelName", "playCode,channelCode", "channelName");
-            url = dt.Rows[0]["playCode"].ToString();
-            channelId_ = dt.Rows[0]["channelCode"].ToString();
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                url = dt.Rows[0]["playCode"].ToString();
+                channelId_ = dt.Rows[0]["channelCode"].ToString();
+            }
             DataTable dt_ = JsonToDataTable(restr, "responseBody,channels");
 
             dataGridView1.DataSource = dt_;

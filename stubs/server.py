@@ -39,6 +39,8 @@ class Handler(BaseHTTPRequestHandler):
         if category is None:
             return answer(None, 404)
         channels = category["channels"]
+        if not channels:
+            return answer({"list": [], "channels": []})
         channel_id = query.get("channelId", "")
         channel = next((c for c in channels if channel_id in ("", c["channelCode"])), None)
         if channel is None:

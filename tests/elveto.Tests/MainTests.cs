@@ -102,7 +102,7 @@ namespace elveto.Tests
         public void LoadShowsCategoriesTheWeekTheFirstCategorysChannelsAndTodaysProgrammes()
         {
             main.Show();
-            Assert.Equal(new[] { "央视", "湖南", "卫视" }, Texts("listView1"));
+            Assert.Equal(new[] { "央视", "湖南", "卫视", "少儿" }, Texts("listView1"));
             Assert.Equal(7, List("listView2").Items.Count);
             Assert.Equal(DateTime.Today.AddDays(-6).ToString("yyyyMMdd"), List("listView2").Items[6].Tag);
             Assert.StartsWith("星期", Texts("listView2")[0]);
@@ -123,6 +123,13 @@ namespace elveto.Tests
             Click("listView3", 1);
             Assert.Equal(new[] { "经视新闻", "经视剧场" }, Column("colName"));
             Assert.All(Column("flag"), f => Assert.Equal("0", f));
+            // a category with no channels, and one the server answers with another code than 200
+            Click("listView1", 3);
+            Assert.Empty(Texts("listView3"));
+            Assert.Empty(Column("colName"));
+            Call("BindingHome", "nosuch", DateTime.Today.ToString("yyyyMMdd"));
+            Assert.Empty(Texts("listView3"));
+            Assert.Null(Grid.DataSource);
         }
 
         [Fact]
