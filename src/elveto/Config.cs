@@ -40,7 +40,7 @@ namespace elveto
                 info.Attributes = FileAttributes.Normal; //恢复文件可编辑状态
             }
             config = str;
-            StreamWriter sw = new StreamWriter("config.ini", false, Encoding.ASCII);
+            StreamWriter sw = new StreamWriter("config.ini", false, Encoding.UTF8);
             sw.WriteLine(str);
             sw.Flush();
             sw.Close();

@@ -177,8 +177,8 @@ namespace elveto.Tests
         public void ThePlayerSavedIsReadBackByTheNextConfig()
         {
             string ini = File.ReadAllText("config.ini");
-            new Config().save("/usr/bin/potplayer");
-            Assert.Equal("/usr/bin/potplayer", new Config().config);
+            new Config().save("/opt/播放器/potplayer");
+            Assert.Equal("/opt/播放器/potplayer", new Config().config);
             File.WriteAllText("config.ini", ini);
         }
     }
