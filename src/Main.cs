@@ -338,13 +338,13 @@ namespace elveto
             Clipboard.SetDataObject(newUrl); 
         }
 
-        private void play(string playerpaht, string url)
+        private void play(string playerPath, string url)
         {
             try
             {
                 System.Diagnostics.ProcessStartInfo Info = new System.Diagnostics.ProcessStartInfo();
                 //指定应用程序的名称 
-                Info.FileName = playerpaht;
+                Info.FileName = playerPath;
                 //指定应用程序的参数 
                 Info.Arguments = "\"" + url.Replace("\"", "%22") + "\"";
                 //设定程序的运行窗口样式 
@@ -474,17 +474,17 @@ namespace elveto
             ListView lstv = sender as ListView;
             try
             {
-                ListViewItem seletedItem = lstv.GetItemAt(e.X, e.Y);
+                ListViewItem selectedItem = lstv.GetItemAt(e.X, e.Y);
 
                 foreach (ListViewItem item in lstv.Items)
                 {
                     item.ForeColor = Color.Black;
                     item.BackColor = Color.White;
                 }
-                if (seletedItem != null && seletedItem.Index > -1)
+                if (selectedItem != null && selectedItem.Index > -1)
                 {
-                    seletedItem.BackColor = System.Drawing.SystemColors.Highlight;
-                    seletedItem.ForeColor = System.Drawing.Color.White;
+                    selectedItem.BackColor = System.Drawing.SystemColors.Highlight;
+                    selectedItem.ForeColor = System.Drawing.Color.White;
                 }
                 else
                 {

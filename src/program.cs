@@ -8,7 +8,7 @@ namespace elveto
 {
     static class Program
     {
-        const  int SW_SHOWNOMAL = 1; 
+        const  int SW_SHOWNORMAL = 1; 
         [DllImport("User32.dll")] 
         private static extern bool ShowWindowAsync(IntPtr hWnd, int cmdShow);
         [DllImport("User32.dll")] 
@@ -42,7 +42,7 @@ namespace elveto
         private static void HandleRunningInstance(System.Diagnostics.Process instance)
         {
             //Restore the window     
-            ShowWindowAsync(instance.MainWindowHandle, SW_SHOWNOMAL);
+            ShowWindowAsync(instance.MainWindowHandle, SW_SHOWNORMAL);
             //Set focus to the window     
             SetForegroundWindow(instance.MainWindowHandle);
         }
