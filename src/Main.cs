@@ -258,7 +258,7 @@ namespace elveto
         }
 
         //数据绑定到Listview
-        private void DataBind(ListView lstvAccount, DataTable DT, string SubItems, string tag, string text)
+        private void DataBind(ListView listView, DataTable DT, string SubItems, string tag, string text)
         {
             DataTable Temp = DT;
             if (Temp != null)//如果获取数据成功
@@ -266,7 +266,7 @@ namespace elveto
                 System.Collections.ArrayList Lst = new System.Collections.ArrayList();
                 foreach (DataRow Row in Temp.Rows)
                 {
-                    ListViewItem LstAcc = new ListViewItem();
+                    ListViewItem item = new ListViewItem();
 
                     string[] keys = tag.Split(',');
                     string val = "";
@@ -274,16 +274,16 @@ namespace elveto
                     {
                         val += (Row[keys[i]].ToString() + ",");
                     }
-                    LstAcc.Tag = val.Substring(0, val.Length - 1);
-                    LstAcc.Text = Row[text].ToString();
-                    LstAcc.SubItems.Add(Row[SubItems].ToString());
+                    item.Tag = val.Substring(0, val.Length - 1);
+                    item.Text = Row[text].ToString();
+                    item.SubItems.Add(Row[SubItems].ToString());
 
-                    if (lstvAccount.Items.Count == 0) LstAcc.Selected = true;
-                    lstvAccount.Items.Add(LstAcc);
+                    if (listView.Items.Count == 0) item.Selected = true;
+                    listView.Items.Add(item);
                 }
             }
         }
-        private void listView1_Click(object sender, EventArgs e)
+        private void listView_Click(object sender, EventArgs e)
         {
             ListView lstv = sender as ListView;
             int index = lstv.SelectedItems.Count;
@@ -429,7 +429,7 @@ namespace elveto
 
         }
 
-        private void dgvClass_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        private void dataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             DataGridView dgv = sender as DataGridView;
 
@@ -469,7 +469,7 @@ namespace elveto
         }
 
 
-        private void lvSeries_MouseDown(object sender, MouseEventArgs e)
+        private void listView_MouseDown(object sender, MouseEventArgs e)
         {
             ListView lstv = sender as ListView;
             try
@@ -556,8 +556,8 @@ namespace elveto
             this.listView1.Tag = "1";
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.listView_ItemSelectionChanged);
-            this.listView1.Click += new System.EventHandler(this.listView1_Click);
-            this.listView1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lvSeries_MouseDown);
+            this.listView1.Click += new System.EventHandler(this.listView_Click);
+            this.listView1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listView_MouseDown);
             this.listView1.Validated += new System.EventHandler(this.listView_Validated);
             // 
             // listView3
@@ -570,8 +570,8 @@ namespace elveto
             this.listView3.UseCompatibleStateImageBehavior = false;
             this.listView3.View = System.Windows.Forms.View.List;
             this.listView3.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.listView_ItemSelectionChanged);
-            this.listView3.Click += new System.EventHandler(this.listView1_Click);
-            this.listView3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lvSeries_MouseDown);
+            this.listView3.Click += new System.EventHandler(this.listView_Click);
+            this.listView3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listView_MouseDown);
             this.listView3.Validated += new System.EventHandler(this.listView_Validated);
             // 
             // listView2
@@ -583,8 +583,8 @@ namespace elveto
             this.listView2.Tag = "2";
             this.listView2.UseCompatibleStateImageBehavior = false;
             this.listView2.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.listView_ItemSelectionChanged);
-            this.listView2.Click += new System.EventHandler(this.listView1_Click);
-            this.listView2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lvSeries_MouseDown);
+            this.listView2.Click += new System.EventHandler(this.listView_Click);
+            this.listView2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listView_MouseDown);
             this.listView2.Validated += new System.EventHandler(this.listView_Validated);
             // 
             // dataGridView1
@@ -608,7 +608,7 @@ namespace elveto
             this.dataGridView1.Size = new System.Drawing.Size(344, 479);
             this.dataGridView1.TabIndex = 3;
             this.dataGridView1.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDoubleClick);
-            this.dataGridView1.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dgvClass_CellPainting);
+            this.dataGridView1.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
             // 
             // colName
             // 

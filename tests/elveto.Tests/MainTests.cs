@@ -74,7 +74,7 @@ namespace elveto.Tests
         {
             List(list).SelectedItems.Clear();
             List(list).Items[index].Selected = true;
-            Call("listView1_Click", List(list), EventArgs.Empty);
+            Call("listView_Click", List(list), EventArgs.Empty);
         }
 
         string DoubleClick(int row)
