@@ -98,18 +98,16 @@ namespace elveto
             if (keys != "")
             {
                 string[] keystr = keys.Split(',');
-                JObject jo_ = (JObject)JsonConvert.DeserializeObject(json);
                 for (int i = 0; i < keystr.Length; i++)
                 {
-                    jsonArray = jo_[keystr[i]] as JArray;
-                    if (jsonArray == null) jo_ = (JObject)jo_[keystr[i]];
+                    jsonArray = jo[keystr[i]] as JArray;
+                    if (jsonArray == null) jo = (JObject)jo[keystr[i]];
                 }
             }
             
 
             if (jsonArray.Count > 0)
             {
-                StringBuilder Column = new StringBuilder();
                 JObject jsonObjectColumn = jsonArray[0] as JObject;
                 JToken jtoken = jsonObjectColumn.First;
 
@@ -117,14 +115,12 @@ namespace elveto
                 {
                     string columnName = ((JProperty)jtoken).Name;
 
-                    Column.Append(columnName + ",");
                     dataTable.Columns.Add(columnName);
                     jtoken = jtoken.Next;
                 }
 
                 string columnName1 = ((JProperty)jtoken).Name;
 
-                Column.Append(columnName1 + ",");
                 dataTable.Columns.Add(columnName1);
 
                 for (int i = 0; i < jsonArray.Count; i++)
@@ -188,7 +184,7 @@ namespace elveto
 
             for (var i = 0; i < 7; i++)
             {
-                DateTime day = DateTime.Today.AddDays(0 - i);
+                DateTime day = DateTime.Today.AddDays(-i);
                 string daystrC = day.ToString("dddd", new System.Globalization.CultureInfo("zh-CN"));
                 string daystr = day.ToString("yyyyMMdd");
                 var dailyData = daytable.NewRow();
@@ -238,33 +234,27 @@ namespace elveto
         {
             string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/livecate.json", "");
 
-            DataTable dt = JsonToDataTable(str, "");
-
-            return dt;
+            return JsonToDataTable(str, "");
         }
         //获取节目单
         private string GetHomeInfo(DataTable dtarc, string arc, string date)
         {//抓取节目单
-            string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/channel-epg.json?date={date}&channelId=&type={arc}&pageNo=1&pageSize=100&scope=0", "");
-            return str;
+            return HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/channel-epg.json?date={date}&channelId=&type={arc}&pageNo=1&pageSize=100&scope=0", "");
         }
 
         //获取节目信息
         private DataTable GetInfo(string channelId)
         {//抓取节目单
             string str = HttpGet($"{Properties.Settings.Default.Server}/hunanyx-api/api/v1/live/channel-epg.json?date={day_}&channelId={channelId}&type={arc_}&pageNo=1&pageSize=100&scope=1", "");
-            DataTable dt = JsonToDataTable(str, "responseBody,list");
-            return dt;
+            return JsonToDataTable(str, "responseBody,list");
         }
 
         //数据绑定到Listview
         private void DataBind(ListView listView, DataTable DT, string SubItems, string tag, string text)
         {
-            DataTable Temp = DT;
-            if (Temp != null)//如果获取数据成功
+            if (DT != null)//如果获取数据成功
             {
-                System.Collections.ArrayList Lst = new System.Collections.ArrayList();
-                foreach (DataRow Row in Temp.Rows)
+                foreach (DataRow Row in DT.Rows)
                 {
                     ListViewItem item = new ListViewItem();
 
@@ -286,8 +276,7 @@ namespace elveto
         private void listView_Click(object sender, EventArgs e)
         {
             ListView lstv = sender as ListView;
-            int index = lstv.SelectedItems.Count;
-            if (index > 0)
+            if (lstv.SelectedItems.Count > 0)
             {
                 string tag = lstv.SelectedItems[0].Tag.ToString();
                 if (lstv.Tag.ToString() == "1")
@@ -319,11 +308,9 @@ namespace elveto
             {//插播
                 DateTime a = DateTime.Parse(st);
                 DateTime b = DateTime.Parse(et);
-                TimeSpan ts1 = new TimeSpan(a.Ticks);
-                TimeSpan ts2 = new TimeSpan(b.Ticks);
-                TimeSpan ts3 = ts1.Subtract(ts2).Duration();
+                TimeSpan length = a.Subtract(b).Duration();
 
-                newUrl = url.Replace("skcc/live", "skcc/review") + "?starttime=" + day_+ "T" + st.Replace(":","") + "00&length="+ts3.TotalSeconds;
+                newUrl = url.Replace("skcc/live", "skcc/review") + "?starttime=" + day_+ "T" + st.Replace(":","") + "00&length="+length.TotalSeconds;
                 
             }
             else { 
